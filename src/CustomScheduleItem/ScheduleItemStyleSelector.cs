@@ -1,0 +1,26 @@
+using System.Windows.Controls;
+using System.Windows;
+
+namespace CustomScheduleItem
+{
+    public class ScheduleItemStyleSelector : StyleSelector
+    {
+        public ScheduleItemStyleSelector()
+        {
+        }
+
+        public Style TaskItemStyle { get; set; }
+
+        public override Style SelectStyle(object item, DependencyObject container)
+        {
+            var style = (Style)null;
+            // Only task items get a custom style. Any other item returns null, so WPF falls back
+            // to its default style.
+            if (item is TaskItem)
+            {
+                style = TaskItemStyle;
+            }
+            return style;
+        }
+    }
+}

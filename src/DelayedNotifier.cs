@@ -1,0 +1,111 @@
+using System;
+using System.Runtime.CompilerServices;
+
+/// <summary>
+/// Raises its completed handlers once the deadline set by SetDeadline has been waited out on a
+/// background call.
+/// </summary>
+public sealed class DelayedNotifier
+{
+    #region Fields
+
+    private CompletedHandler Snooze;
+    private DateTime _snoozeTime;
+    private Guid _snoozeIndex;
+
+    #endregion // Fields
+    #region Constructor
+    /// <summary>
+    /// Constructor.
+    /// </summary>
+    public DelayedNotifier()
+    {
+    }
+
+    #endregion // Constructor
+
+    #region Events
+    /// <summary>
+    /// Adds a handler that is called when the deadline has passed.
+    /// </summary>
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    public void AddCompletedHandler(CompletedHandler handler)
+    {
+        Snooze += handler;
+    }
+
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    public void RemoveCompletedHandler(CompletedHandler handler)
+    {
+        Snooze -= handler;
+    }
+
+    public delegate void CompletedHandler(object sender, EventArgs e);
+    #endregion
+
+    #region Public Properties
+    /// <summary>
+    /// Snooze time.
+    /// </summary>
+    /// <returns></returns>
+    public DateTime GetDeadline()
+    {
+        return this._snoozeTime;
+    }
+
+    public void SetDeadline(DateTime value)
+    {
+        _snoozeTime = value;
+    }
+
+    public Guid GetToken()
+    {
+        return this._snoozeIndex;
+    }
+
+    public void SetToken(Guid value)
+    {
+        _snoozeIndex = value;
+    }
+    #endregion
+    #region Public Methods
+    /// <summary>
+    /// Set the deadline before starting; with the default deadline the wait span is negative.
+    /// </summary>
+    public void Start()
+    {
+        OnTimeUpdate();
+    }
+    #endregion
+    #region Private Helpers
+    private void OnTimeUpdate()
+    {
+        DateTime now = DateTime.Now;
+        // Span is deadline minus now: a deadline 90 s ahead gives 00:01:30, a past deadline a
+        // negative span.
+        TimeSpan span = this.GetDeadline().Subtract(now);
+
+        SignalTimer timer = new SignalTimer();
+        DelayCheck handler = new DelayCheck(timer.SnoozeStateHasChanged);
+        AsyncCallback callback = new AsyncCallback(TimeoutCompleted);
+
+        // Call the timer asychronousely unless thread has completed.
+        handler.BeginInvoke(span, callback, handler);
+    }
+
+    private void TimeoutCompleted(IAsyncResult result)
+    {
+        DelayCheck caller = (DelayCheck)result.AsyncState;
+
+        // Call EndInvoke if thread has completed.
+        caller.EndInvoke(result);
+
+        // Runs on the pool thread, so handlers that touch the UI must dispatch to it themselves.
+        if (Snooze != null)
+            Snooze(this, new EventArgs());
+    }
+    #endregion // Private Helpers
+
+    private delegate bool DelayCheck(TimeSpan time);
+
+}

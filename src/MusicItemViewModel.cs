@@ -1,0 +1,188 @@
+using System;
+using System.ComponentModel;
+using GalteNix.Core.Domain.Media;
+
+public sealed partial class MusicItemViewModel : ClosableViewModel, IDataErrorInfo
+{
+    #region FIELDS
+    /// <summary>
+    /// Edits go straight to the wrapped Music object, so there is no separate undo copy.
+    /// </summary>
+    private readonly Music _music;
+    private bool _isChecked;
+    #endregion
+
+    #region CTOR
+    /// <summary>
+    /// music must not be null, since every property reads through it.
+    /// </summary>
+    public MusicItemViewModel(Music music)
+    {
+        this._music = music;
+    }
+    #endregion
+
+    #region PROPERTIES
+    #region Album
+    public string Album
+    {
+        get
+        {
+            return this._music.Album;
+        }
+        set
+        {
+            if (value == this._music.Album)
+            {
+                return;
+            }
+
+            this._music.Album = value;
+            base.OnPropertyChanged("Album");
+        }
+    }
+    #endregion
+
+    #region Duration
+    public string Duration
+    {
+        get
+        {
+            return this._music.Duration;
+        }
+        set
+        {
+            if (value == this._music.Duration)
+            {
+                return;
+            }
+
+            this._music.Duration = value;
+            base.OnPropertyChanged("Duration");
+        }
+    }
+    #endregion
+
+    #region Genre
+    public string Genre
+    {
+        get
+        {
+            return this._music.Genre;
+        }
+        set
+        {
+            if (value == this._music.Genre)
+            {
+                return;
+            }
+
+            this._music.Genre = value;
+            base.OnPropertyChanged("Genre");
+        }
+    }
+    #endregion
+
+    #region Artist
+    public string Artist
+    {
+        get { return this._music.Artist; }
+        set
+        {
+            if (value == this._music.Artist)
+            {
+                return;
+            }
+
+            this._music.Artist = value;
+            base.OnPropertyChanged("Artist");
+        }
+    }
+    #endregion
+
+    #region Target
+    public string GetTarget()
+    {
+        return this._music.Target;
+    }
+
+    public void SetTarget(string target)
+    {
+        if (target == this._music.Target)
+        {
+            return;
+        }
+        this._music.Target = target;
+        // The notification uses the name "Uri", not "Target", so bindings must listen for Uri.
+        base.OnPropertyChanged("Uri");
+    }
+    #endregion
+
+    #region Title
+    public string Title
+    {
+        get { return this._music.Title; }
+        set
+        {
+            if (value == this._music.Title)
+            {
+                return;
+            }
+            this._music.Title = value;
+            base.OnPropertyChanged("Title");
+        }
+    }
+    #endregion
+
+    #region IsSelected
+    public bool IsSelected
+    {
+        get
+        {
+            return this._isChecked;
+        }
+
+        set
+        {
+            if (value == this._isChecked)
+            {
+                return;
+            }
+
+            this._isChecked = value;
+            // The property is IsSelected but the notification is named "IsChecked", so bindings to
+            // IsSelected are not refreshed.
+            base.OnPropertyChanged("IsChecked");
+        }
+    }
+    #endregion
+
+    #region Missing
+    public bool Missing
+    {
+        get { return this._music.IsMissing; }
+        set
+        {
+            if (value == this._music.IsMissing)
+            {
+                return;
+            }
+
+            this._music.IsMissing = value;
+            // The notification is named "IsMissing" while the property is Missing.
+            base.OnPropertyChanged("IsMissing");
+        }
+    }
+    #endregion
+    #endregion
+
+    #region OVERRIDE
+    /// <summary>
+    /// Kept only to chain to the base hook; it adds no cleanup of its own.
+    /// </summary>
+    protected override void OnDispose()
+    {
+        base.OnDispose();
+    }
+    #endregion
+}

@@ -1,0 +1,14 @@
+public sealed class NotificationViewModel2 : ValidatedDialogViewModel
+{
+    public NotificationViewModel2()
+    {
+    }
+
+    /// <summary>
+    /// Always valid: this dialog only asks for confirmation and has no input to check.
+    /// </summary>
+    public override bool IsValid
+    {
+        get { return true; }
+    }
+}

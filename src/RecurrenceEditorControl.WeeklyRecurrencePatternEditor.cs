@@ -1,0 +1,151 @@
+using System;
+using System.Collections.Generic;
+using QwiXchedule.Core.Domain.Calendar;
+
+/// <summary>
+/// View model representing an weekly recurrence pattern.
+/// </summary>
+public sealed class WeeklyRecurrenceViewModel : ViewModelBase
+{
+    #region Constructors
+
+    /// <summary>
+    /// Initializes a new instance of <see cref="WeeklyRecurrenceViewModel"/> class.
+    /// </summary>
+    /// <param name="weeklyRecurrencePattern">The weekly recurrence pattern represented by this model container.</param>
+    public WeeklyRecurrenceViewModel(RecurrencePattern weeklyRecurrencePattern)
+    {
+        if (weeklyRecurrencePattern == null)
+        {
+            throw new ArgumentNullException("weeklyRecurrencePattern");
+        }
+
+        // The cast is unchecked by type test, so a pattern that is not a WeeklyRecurrencePattern
+        // throws InvalidCastException here rather than an ArgumentException.
+        this.WeeklyRecurrencePattern = (WeeklyRecurrencePattern) weeklyRecurrencePattern;
+
+        // Guarantees SkipDates is non-null after construction, so GetSkipDates callers can add to
+        // it without a null check.
+        if (this.WeeklyRecurrencePattern.SkipDates == null)
+        {
+            this.SetSkipDates(new List<DateTime>());
+        }
+    }
+
+    #endregion Constructors
+    
+    #region Fields
+
+    // This recurrence pattern state
+    private WeeklyRecurrencePattern WeeklyRecurrencePattern;
+
+    #endregion Fields
+        
+    #region Properties
+
+    /// <summary>
+    /// Every setter here writes straight through to the shared pattern object, so edits are visible
+    /// to anything else holding the same pattern.
+    /// </summary>
+    public int Weekinterval
+    {
+        get { return WeeklyRecurrencePattern.WeekInterval; }
+
+        set
+        {
+            WeeklyRecurrencePattern.WeekInterval = value;
+            OnPropertyChanged("Weekinterval");
+        }
+    }
+
+    /// <summary>
+    /// Returns the pattern's own list, not a copy; the form treats an empty list as an invalid
+    /// weekly booking.
+    /// </summary>
+    public List<DayOfWeek> GetDaysOfWeek()
+    { return WeeklyRecurrencePattern.DaysOfWeek; }
+
+    /// <summary>
+    /// Raises PropertyChanged even when the value is unchanged, unlike the range editor's setters.
+    /// </summary>
+    public Boolean Sunday
+    {
+        get { return WeeklyRecurrencePattern.Sunday; }
+        set
+        {
+            WeeklyRecurrencePattern.Sunday = value;
+            OnPropertyChanged("Sunday");
+        }
+    }
+
+    public Boolean Monday
+    {
+        get { return WeeklyRecurrencePattern.Monday; }
+        set
+        {
+            WeeklyRecurrencePattern.Monday = value;
+            OnPropertyChanged("Monday");
+        }
+    }
+
+    public Boolean Tuesday
+    {
+        get { return WeeklyRecurrencePattern.Tuesday; }
+        set
+        {
+            WeeklyRecurrencePattern.Tuesday = value;
+            OnPropertyChanged("Tuesday");
+        }
+    }
+
+    public Boolean Wednesday
+    {
+        get { return WeeklyRecurrencePattern.Wednesday; }
+        set
+        {
+            WeeklyRecurrencePattern.Wednesday = value;
+            OnPropertyChanged("Wednesday");
+        }
+    }
+
+    public Boolean Thursday
+    {
+        get { return WeeklyRecurrencePattern.Thursday; }
+        set
+        {
+            WeeklyRecurrencePattern.Thursday = value;
+            OnPropertyChanged("Thursday");
+        }
+    }
+
+    public Boolean Friday
+    {
+        get { return WeeklyRecurrencePattern.Friday; }
+        set
+        {
+            WeeklyRecurrencePattern.Friday = value;
+            OnPropertyChanged("Friday");
+        }
+    }
+
+    public Boolean Saturday
+    {
+        get { return WeeklyRecurrencePattern.Saturday; }
+        set
+        {
+            WeeklyRecurrencePattern.Saturday = value;
+            OnPropertyChanged("Saturday");
+        }
+    }
+
+    /// <summary>
+    /// The cast selects the base class SkipDates member, which is what the constructor initialised.
+    /// </summary>
+    public IList<DateTime> GetSkipDates()
+    { return ((RecurrencePattern)WeeklyRecurrencePattern).SkipDates; }
+    
+    public void SetSkipDates(IList<DateTime> value)
+    { ((RecurrencePattern)WeeklyRecurrencePattern).SkipDates = value; }
+
+    #endregion
+}
