@@ -1,7 +1,11 @@
 using System;
+using System.IO;
+using System.Runtime.CompilerServices;
 using System.Windows.Input;
 using GalteNix.Core.Domain;
 using GalteNix.Core.Domain.KeyManagement;
+using LomaCons.InstallKey.ClientSide;
+using Microsoft.Win32;
 
 public sealed partial class LicenseViewModel : ViewModelBase
 {
@@ -13,6 +17,7 @@ public sealed partial class LicenseViewModel : ViewModelBase
     private bool _isValidLength;
     private EventHandler _requestCloseEventHandler;
     private bool _isActivated;
+    private bool _isWindowClosed;
     #endregion
 
     #region CTOR
@@ -76,7 +81,7 @@ public sealed partial class LicenseViewModel : ViewModelBase
     }
 
     /// <summary>
-    /// Read only here; nothing in these members sets the backing field.
+    /// Read only here; Import sets it from the licence's answer.
     /// </summary>
     public bool Activated 
     {
@@ -129,6 +134,90 @@ public sealed partial class LicenseViewModel : ViewModelBase
 
             return this._importCommand;
         }
+    }
+    #endregion
+
+    #region METHODS
+    /// <summary>
+    /// True when the key is as long as the install keys that the licence makes.
+    /// </summary>
+    public bool ValidateLength(string key)
+    {
+        return key != null && key.Length == ClientLicense.InstallKeyLength;
+    }
+
+    public bool CanExport()
+    {
+        return ValidateLength(InstallKey);
+    }
+
+    /// <summary>
+    /// Saves the install key to a file the user picks, to be sent for a licence.
+    /// </summary>
+    public void Export()
+    {
+        string path = PickFile(new SaveFileDialog());
+        if (path != null)
+        {
+            Export(path);
+        }
+    }
+
+    internal void Export(string path)
+    {
+        File.WriteAllText(path, InstallKey);
+    }
+
+    public bool CanImport()
+    {
+        return ValidateLength(InstallKey);
+    }
+
+    /// <summary>
+    /// Reads a licence file the user picks and unlocks with it; the window closes either way and
+    /// Activated tells the answer.
+    /// </summary>
+    public void Import()
+    {
+        string path = PickFile(new OpenFileDialog());
+        if (path != null)
+        {
+            Import(path);
+        }
+    }
+
+    internal void Import(string path)
+    {
+        this._isActivated = _registration.Unlock(File.ReadAllText(path));
+        OnPropertyChanged("Message");
+        this._isWindowClosed = true;
+        EventHandler handler = this._requestCloseEventHandler;
+        if (handler != null)
+        {
+            handler(this, EventArgs.Empty);
+        }
+    }
+
+    public bool IsWindowClosed()
+    {
+        return this._isWindowClosed;
+    }
+
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    public void AddClosedHandler(EventHandler handler)
+    {
+        this._requestCloseEventHandler += handler;
+    }
+
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    public void RemoveClosedHandler(EventHandler handler)
+    {
+        this._requestCloseEventHandler -= handler;
+    }
+
+    private static string PickFile(FileDialog dialog)
+    {
+        return dialog.ShowDialog() == true ? dialog.FileName : null;
     }
     #endregion
 }

@@ -42,6 +42,14 @@ public sealed class LicenseInfo
         return filepath;
     }
 
+    /// <summary>
+    /// The licence itself, so that the registration asks the same one.
+    /// </summary>
+    internal ClientLicense License
+    {
+        get { return _licence; }
+    }
+
     public string Version
     {
         get { return _version; }

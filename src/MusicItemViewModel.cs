@@ -118,6 +118,13 @@ public sealed partial class MusicItemViewModel : ClosableViewModel, IDataErrorIn
     }
     #endregion
 
+    #region FilePath
+    public string FilePath
+    {
+        get { return this._music.FilePath; }
+    }
+    #endregion
+
     #region Title
     public string Title
     {
@@ -150,9 +157,7 @@ public sealed partial class MusicItemViewModel : ClosableViewModel, IDataErrorIn
             }
 
             this._isChecked = value;
-            // The property is IsSelected but the notification is named "IsChecked", so bindings to
-            // IsSelected are not refreshed.
-            base.OnPropertyChanged("IsChecked");
+            base.OnPropertyChanged("IsSelected");
         }
     }
     #endregion
@@ -174,6 +179,21 @@ public sealed partial class MusicItemViewModel : ClosableViewModel, IDataErrorIn
         }
     }
     #endregion
+    #endregion
+
+    #region IDataErrorInfo
+    /// <summary>
+    /// No property is ever reported as invalid.
+    /// </summary>
+    public string Error
+    {
+        get { return string.Empty; }
+    }
+
+    public string this[string propertyName]
+    {
+        get { return string.Empty; }
+    }
     #endregion
 
     #region OVERRIDE

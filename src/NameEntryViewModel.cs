@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Runtime.CompilerServices;
 using System.Windows.Input;
 
 /// <summary>
@@ -69,6 +70,68 @@ internal sealed partial class NameEntryViewModel : ViewModelBase, IDataErrorInfo
             }
 
             return this._cancelCommand;
+        }
+    }
+    #endregion
+
+    #region METHODS
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    public void AddRequestCloseHandler(EventHandler handler)
+    {
+        this._requestCloseEventHandler += handler;
+    }
+
+    [MethodImpl(MethodImplOptions.Synchronized)]
+    public void RemoveRequestCloseHandler(EventHandler handler)
+    {
+        this._requestCloseEventHandler -= handler;
+    }
+
+    public void OK()
+    {
+        this.RequestClose();
+    }
+
+    public void Cancel()
+    {
+        this.RequestClose();
+    }
+
+    /// <summary>
+    /// A name of white space alone is not accepted.
+    /// </summary>
+    public bool CanOk()
+    {
+        return !string.IsNullOrWhiteSpace(this._name);
+    }
+
+    private void RequestClose()
+    {
+        this._isPopUpOpen = false;
+        EventHandler handler = this._requestCloseEventHandler;
+        if (handler != null)
+        {
+            handler(this, EventArgs.Empty);
+        }
+    }
+    #endregion
+
+    #region IDataErrorInfo
+    public string Error
+    {
+        get { return this["Name"]; }
+    }
+
+    public string this[string propertyName]
+    {
+        get
+        {
+            if (propertyName == "Name" && !this.CanOk())
+            {
+                return "Please enter a name.";
+            }
+
+            return null;
         }
     }
     #endregion

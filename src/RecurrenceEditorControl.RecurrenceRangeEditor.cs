@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Input;
 
-using QwiXchedule.Core.Domain.Calendar;
+using GalteNix.Core.Domain.Calendar;
 
 /// <summary>
 /// View model for a recurrence range.

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using QwiXchedule.Core.Domain.Calendar;
+using GalteNix.Core.Domain.Calendar;
 
 /// <summary>
 /// View model representing an weekly recurrence pattern.

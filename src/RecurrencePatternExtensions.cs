@@ -4,7 +4,7 @@ using System.Xml.Linq;
 
 using Mindscape.WpfElements;
 
-using QwiXchedule.Data.Factory;
+using GalteNix.Data.Factory;
 
 /// <summary>
 /// Extensin methods for <see cref="XElement"/> class to provide an API for

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 
-using QwiXchedule.Core.Domain.Calendar;
-using QwiXchedule.Core.Domain.Scheduling;
-using QwiXchedule.Data.Factory;
-using QwiXchedule.Data.Scheduling;
+using GalteNix.Core.Domain.Calendar;
+using GalteNix.Core.Domain.Scheduling;
+using GalteNix.Data.Factory;
+using GalteNix.Data.Scheduling;
 
 /// <summary>
 /// View model for the recurrence form.
@@ -148,8 +148,7 @@ public sealed class RecurrenceFormViewModel : ValidatedDialogViewModel
             isValid = daysOfWeek.Count > 0;
         }
 
-        // A once pattern is valid whatever the weekday selection, even if the weekly flag is also
-        // set.
+        // A once pattern is valid whatever the weekday selection.
         if (recuringAppEditor.IsOncePattern)
         {
             isValid = true;

@@ -5,9 +5,9 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 
-using QwiXchedule.Core.Domain.Calendar;
-using QwiXchedule.Core.Domain.Scheduling;
-using QwiXchedule.Data.Scheduling;
+using GalteNix.Core.Domain.Calendar;
+using GalteNix.Core.Domain.Scheduling;
+using GalteNix.Data.Scheduling;
 
 /// <summary>
 /// View model for booking a recurring app against a schedule.
@@ -95,12 +95,14 @@ public sealed class ScheduleBookingViewModel : ViewModelBase
     public void SelectOncePattern()
     {
         IsOncePattern = true;
+        IsWeeklyPattern = false;
     }
 
     // Set weekly command
     public void SelectWeeklyPattern()
     {
         IsWeeklyPattern = true;
+        IsOncePattern = false;
     }
 
     #endregion Commands
@@ -225,7 +227,7 @@ public sealed class ScheduleBookingViewModel : ViewModelBase
     {
         get { return recurrencePattern.IsOncePattern; }
 
-        // Only this flag is set; IsWeeklyPattern is left as is, so both can be true at once.
+        // The select commands set one flag and clear the other, so only one pattern holds at a time.
         private set
         {
             recurrencePattern.IsOncePattern = value;

@@ -174,7 +174,10 @@ public sealed class ScheduleViewModel : ClosableViewModel, IDataErrorInfo
             // Only entries in New mode are inserted, and at the top; an edited entry is already in
             // the list and is not added twice.
             if (scheduleEvent.CurrentMode == ScheduleEventEditMode.New)
+            {
                 ScheduleEvents.Insert(0, scheduleEvent);
+                _schedule.ScheduleEvents.Add(scheduleEvent.GetScheduleEvent());
+            }
 
             // Create a new item to be edited.
             SetSelectedScheduleEvent(new ScheduleEventViewModel(ScheduleEvent.Create(), _libRepository, _settings));
@@ -193,7 +196,8 @@ public sealed class ScheduleViewModel : ClosableViewModel, IDataErrorInfo
         // delete item
         if (e.Action == ScheduleEventChangedAction.Delete)
         {
-            ScheduleEvents.Remove(scheduleEvent);          
+            ScheduleEvents.Remove(scheduleEvent);
+            _schedule.ScheduleEvents.Remove(scheduleEvent.GetScheduleEvent());
         }
 
         if (e.Action == ScheduleEventChangedAction.CancelEdit)
@@ -213,6 +217,11 @@ public sealed class ScheduleViewModel : ClosableViewModel, IDataErrorInfo
     /// <summary>
     /// Returns the Schedule Event detail.
     /// </summary>
+    public ScheduleEventViewModel ScheduleEventDetail
+    {
+        get { return GetSelectedScheduleEvent(); }
+    }
+
     public ScheduleEventViewModel GetSelectedScheduleEvent()
     {
         return this._scheduleEvent;
@@ -224,8 +233,6 @@ public sealed class ScheduleViewModel : ClosableViewModel, IDataErrorInfo
 
         _scheduleEvent = value;
 
-        // The notified name is "ScheduleEventDetail", so bindings must use that name to see the
-        // new selection.
         OnPropertyChanged("ScheduleEventDetail");
     }
 
@@ -233,6 +240,11 @@ public sealed class ScheduleViewModel : ClosableViewModel, IDataErrorInfo
     /// This is a list of loaded categories.
     /// </summary>
     /// <returns></returns>
+    public IList<string> Categories
+    {
+        get { return GetCategories(); }
+    }
+
     public IList<string> GetCategories()
     {
         // Asks the repository again on every call; a null result becomes a one-item list holding
@@ -281,6 +293,22 @@ public sealed class ScheduleViewModel : ClosableViewModel, IDataErrorInfo
         }
     }
 
+
+    public string PlaylistName
+    {
+        get { return GetPlaylistName(); }
+        set { SetPlaylistName(value); }
+    }
+
+    public PlaylistMediaViewModel CurrentPlaylist
+    {
+        get { return GetPlaylistViewModel(); }
+    }
+
+    public ObservableCollection<string> PlaylistNames
+    {
+        get { return GetPlaylistNames(); }
+    }
 
     public string GetPlaylistName()
     {
@@ -434,12 +462,15 @@ public sealed class ScheduleViewModel : ClosableViewModel, IDataErrorInfo
 
         if (this.IsValidForAdd() == true)
         {
+            this._scheduleRepository.AddSchedule(this._schedule);
             this._schedule.IsDirty = false;
         }
         else
         {
             this._schedule.IsDirty = false;
         }
+
+        this._scheduleRepository.Save();
 
         // Raises the pseudo-property "Save" so listeners can react after the dirty flag is
         // cleared.
@@ -524,6 +555,10 @@ public sealed class ScheduleViewModel : ClosableViewModel, IDataErrorInfo
             = (from evt in events
                orderby evt.AlarmTime
                select new ScheduleEventViewModel(evt, null, _settings)).ToList<ScheduleEventViewModel>();
+
+        // Listed entries raise Edit and Delete through the same handler as the editor entry.
+        foreach (ScheduleEventViewModel scheduleEvent in scheduleEvents)
+            scheduleEvent.ScheduleEventCollectionChanged += new EventHandler<ScheduleEventChangedEventArgs>(ScheduleEvents_CollectionChanged);
 
         ScheduleEvents = new ObservableCollection<ScheduleEventViewModel>(scheduleEvents);
     }

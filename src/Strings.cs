@@ -39,6 +39,9 @@ public sealed class Strings
         return GetResourceManager().GetString(key, resourceCulture);
     }
 
+    public static string PlaylistName { get { return Get("PlaylistName"); } }
+    public static string EnterPlaylistName { get { return Get("EnterPlaylistName"); } }
+
     public static string LocalizedText01() { return Get("LocalizedText01"); }
     public static string LocalizedText02() { return Get("LocalizedText02"); }
     public static string LocalizedText03() { return Get("LocalizedText03"); }

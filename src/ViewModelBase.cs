@@ -10,8 +10,7 @@ public abstract partial class ViewModelBase : INotifyPropertyChanged, IDisposabl
 {
     #region FIELDS
     /// <summary>
-    /// Only read through DisplayName; nothing in this class assigns it, so it stays null unless a
-    /// subclass overrides the property.
+    /// Read through DisplayName and assigned by SetDisplayName; it stays null until a subclass sets it.
     /// </summary>
     private string _displayName;
     #endregion
@@ -35,6 +34,11 @@ public abstract partial class ViewModelBase : INotifyPropertyChanged, IDisposabl
         }
     }
     #endregion
+
+    /// <summary>
+    /// A caption that an owner such as ActionItem gives this object.
+    /// </summary>
+    public string Text { get; set; }
     #endregion
 
     #region METHODS
@@ -51,6 +55,21 @@ public abstract partial class ViewModelBase : INotifyPropertyChanged, IDisposabl
     #region PROTECTED
     protected virtual void OnDispose()
     {
+    }
+
+    protected virtual void SetDisplayName(string value)
+    {
+        this._displayName = value;
+        this.OnPropertyChanged("DisplayName");
+    }
+
+    protected void OnPropertyChanged(string propertyName)
+    {
+        PropertyChangedEventHandler handler = this.PropertyChanged;
+        if (handler != null)
+        {
+            handler(this, new PropertyChangedEventArgs(propertyName));
+        }
     }
     #endregion
 }

@@ -456,6 +456,15 @@ namespace GalteNix.Client
             public App.StartupContext context;
             public GalteNix.Client.ViewModel.Main.MainWindowViewModel viewModel;
             public EventHandler closeHandler;
+
+            /// <summary>
+            /// Closing the main window runs OnMainWindowClosed, which saves and closes the rest.
+            /// </summary>
+            public void OnExitRequested(object sender, EventArgs e)
+            {
+                this.viewModel.RemoveExitRequestHandler(this.closeHandler);
+                this.context.mainWindow.Close();
+            }
         }
     }
 }

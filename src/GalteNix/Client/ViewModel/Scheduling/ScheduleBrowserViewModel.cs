@@ -1,7 +1,4 @@
-using GalteNix.Core.Domain.Exceptions;
-using GalteNix.Core.Domain.Music;
 using GalteNix.Core.Domain.Scheduling;
-using GalteNix.Core.Helpers;
 using GalteNix.Data.Settings;
 using System;
 using System.Collections.Generic;
@@ -79,6 +76,12 @@ namespace GalteNix.Client.ViewModel.Scheduling
         }
 
         /// <summary>Gets the name of the currently selected schedule</summary>
+        public String SelectedScheduleName
+        {
+            get { return GetSelectedScheduleName(); }
+        }
+
+        /// <summary>Gets the name of the currently selected schedule</summary>
         public String GetSelectedScheduleName()
         {
             return m_selectedScheduleName;
@@ -124,7 +127,7 @@ namespace GalteNix.Client.ViewModel.Scheduling
                 {
                     SetSelectedScheduleName(selected.Name);
                     SelectedSchedule = selected;
-                    NotifyPropertyChanged("SelectedScheduleName");
+                    OnPropertyChanged("SelectedScheduleName");
                 }
             }
         }
@@ -140,18 +143,21 @@ namespace GalteNix.Client.ViewModel.Scheduling
                     }
                     break;
                 case ScheduleSelectedAction.Select:
+                case ScheduleSelectedAction.Edit:
                     if (m_scheduleSelected != null)
                     {
                         m_scheduleSelected(this, e);
                     }
                     break;
                 case ScheduleSelectedAction.Remove:
+                case ScheduleSelectedAction.Delete:
                     // Remove and Update write to the repository and persist at once; the list is
                     // not changed here and only follows repository events.
                     m_schedules.DeleteSchedule(e.Schedule);
                     m_schedules.Save();
                     break;
                 case ScheduleSelectedAction.Update:
+                case ScheduleSelectedAction.Add:
                     // An update is stored through AddSchedule, then saved.
                     m_schedules.AddSchedule(e.Schedule);
                     m_schedules.Save();
@@ -196,7 +202,7 @@ namespace GalteNix.Client.ViewModel.Scheduling
                 }
                 // The property name raised here is "OnAddSchedule", so bindings only react if they
                 // listen for that exact name.
-                NotifyPropertyChanged("OnAddSchedule");
+                OnPropertyChanged("OnAddSchedule");
             }
         }
         

@@ -1,0 +1,8 @@
+using System.Collections.ObjectModel;
+
+namespace Expression.Blend.SampleData.SampleScheduleData
+{
+    public sealed class EventSettings : ObservableCollection<SelectedSongsItem>
+    {
+    }
+}
