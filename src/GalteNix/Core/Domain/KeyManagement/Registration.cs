@@ -30,14 +30,21 @@ namespace GalteNix.Core.Domain.KeyManagement
     public sealed class Registration : IRegistration
     {
         private readonly ClientLicense _license;
+        private string _installKey;
 
         public Registration()
         {
             _license = new LicenseInfo().License;
-            InstallKey = _license.InstallKey;
         }
 
-        public string InstallKey { get; set; }
+        /// <summary>
+        /// The licence's install key until another is set.
+        /// </summary>
+        public string InstallKey
+        {
+            get { return _installKey ?? (_installKey = _license.InstallKey); }
+            set { _installKey = value; }
+        }
 
         public string Message { get; set; }
 
