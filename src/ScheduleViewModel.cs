@@ -214,14 +214,14 @@ public sealed class ScheduleViewModel : ClosableViewModel, IDataErrorInfo
     }
 
 
-    /// <summary>
-    /// Returns the Schedule Event detail.
-    /// </summary>
     public ScheduleEventViewModel ScheduleEventDetail
     {
         get { return GetSelectedScheduleEvent(); }
     }
 
+    /// <summary>
+    /// Returns the Schedule Event detail.
+    /// </summary>
     public ScheduleEventViewModel GetSelectedScheduleEvent()
     {
         return this._scheduleEvent;
@@ -236,15 +236,15 @@ public sealed class ScheduleViewModel : ClosableViewModel, IDataErrorInfo
         OnPropertyChanged("ScheduleEventDetail");
     }
 
-    /// <summary>
-    /// This is a list of loaded categories.
-    /// </summary>
-    /// <returns></returns>
     public IList<string> Categories
     {
         get { return GetCategories(); }
     }
 
+    /// <summary>
+    /// This is a list of loaded categories.
+    /// </summary>
+    /// <returns></returns>
     public IList<string> GetCategories()
     {
         // Asks the repository again on every call; a null result becomes a one-item list holding
