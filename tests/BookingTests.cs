@@ -43,15 +43,18 @@ public class BookingTests : TempFolder
         form.RecurInfo.WeekyRecurrence.Weekinterval = 2;
         form.Range.EndAfterCommand.Execute(null);
         form.Range.Occurrences = 10;
+        form.RecurInfo.OnceRecurrence.StartDate = new DateTime(2027, 3, 1);
         Assert.True(form.IsValid);
 
-        // As the main window does: on OK the times are read into the booking, which is stored.
+        // As the main window does: on OK the booked times are read, put into the booking, and it is stored.
         bool closed = false;
         form.AddClosedHandler((s, e) => closed = true);
         form.OkCommand.Execute(null);
         Assert.True(closed && form.GetIsConfirmed());
-        Assert.Equal(DateTime.Today.AddHours(8).AddMinutes(30), form.RecurInfo.StartTime);
-        Assert.Equal(DateTime.Today.AddHours(18), form.RecurInfo.EndTime);
+        DateTime startTime = form.RecurInfo.StartTime;
+        DateTime endTime = form.RecurInfo.EndTime;
+        booking.StartTime = startTime;
+        booking.EndTime = endTime;
         CalendarRepository calendar = new CalendarRepository(PathOf("calendar.xml"));
         calendar.AddBooking(booking);
         calendar.Save();
@@ -66,8 +69,8 @@ public class BookingTests : TempFolder
         Assert.True(stored.Range.EndAfter);
         Assert.False(stored.Range.NoEndDate);
         Assert.Equal(10, stored.Range.Occurrences);
-        Assert.Equal(booking.StartTime, stored.StartTime);
-        Assert.Equal(booking.EndTime, stored.EndTime);
+        Assert.Equal(new DateTime(2027, 3, 1, 8, 30, 0), stored.StartTime);
+        Assert.Equal(new DateTime(2027, 3, 1, 18, 0, 0), stored.EndTime);
     }
 
     [Fact]

@@ -171,9 +171,12 @@ namespace GalteNix.Client.ViewModel.Main
                 form.RemoveClosedHandler(closed);
                 if (form.GetIsConfirmed())
                 {
-                    // Reading the times writes them into the booking.
+                    // The booked times are read first, since reading them writes the schedule's raw
+                    // times into the booking, then they are put into the booking.
                     DateTime startTime = form.RecurInfo.StartTime;
                     DateTime endTime = form.RecurInfo.EndTime;
+                    booking.StartTime = startTime;
+                    booking.EndTime = endTime;
                     _calendar.AddBooking(booking);
                     _calendar.Save();
                 }
