@@ -101,8 +101,9 @@ public sealed class DelayedNotifier
         caller.EndInvoke(result);
 
         // Runs on the pool thread, so handlers that touch the UI must dispatch to it themselves.
-        if (Snooze != null)
-            Snooze(this, new EventArgs());
+        CompletedHandler snooze = Snooze;
+        if (snooze != null)
+            snooze(this, new EventArgs());
     }
     #endregion // Private Helpers
 

@@ -174,8 +174,7 @@ public sealed partial class MusicItemViewModel : ClosableViewModel, IDataErrorIn
             }
 
             this._music.IsMissing = value;
-            // The notification is named "IsMissing" while the property is Missing.
-            base.OnPropertyChanged("IsMissing");
+            base.OnPropertyChanged("Missing");
         }
     }
     #endregion

@@ -409,7 +409,8 @@ public sealed class PlaylistMediaViewModel : ClosableViewModel, IDataErrorInfo
 	public void RemoveMusic(Music media)
 	{
 		_playlist.SongList.Remove(media);
-		MediaItems.Remove(new MusicItemViewModel(media));
+		// A new wrapper never equals a listed row, so the row is found by its file path.
+		MediaItems.Remove(MediaItems.FirstOrDefault(vm => vm.FilePath == media.FilePath));
 	}
 
 	public void DeselectAll()
@@ -448,8 +449,8 @@ public sealed class PlaylistMediaViewModel : ClosableViewModel, IDataErrorInfo
 
 	public void ClearAll()
 	{
-		// The playlist and the rows are both cleared; the media repository itself is not changed
-		// here.
+		// The playlist and the rows are both cleared; the media repository reads the playlist's
+		// songs, so it holds none after this.
 		_playlist.SongList.Clear();
 		MediaItems.Clear();
 	}
@@ -553,8 +554,8 @@ public sealed class PlaylistMediaViewModel : ClosableViewModel, IDataErrorInfo
 
 			// Matching ignores case and looks at title or album. With the search "ab", a song
 			// titled "Cab Ride" matches, and so does one on the album "Abbey". A null title or
-			// album throws, and the catch then leaves the list empty.
-			var filteredList = mediaItemList.Where(vm => vm.Title.ToLower().Contains(SearchText.ToLower()) || vm.Album.ToLower().Contains(SearchText.ToLower())).ToList();
+			// album matches nothing.
+			var filteredList = mediaItemList.Where(vm => (vm.Title ?? string.Empty).ToLower().Contains(SearchText.ToLower()) || (vm.Album ?? string.Empty).ToLower().Contains(SearchText.ToLower())).ToList();
 
 			MediaItems = new ObservableCollection<MusicItemViewModel>(filteredList);
 		}

@@ -280,8 +280,7 @@ public sealed class ScheduleBookingViewModel : ViewModelBase
             return weekinterval;
         }
 
-        // The assignment is skipped only when the current value is null, and the event name raised
-        // differs from the property name.
+        // The assignment is skipped only when the current value is null.
         set
         {
             if (weekinterval == null)
@@ -290,7 +289,7 @@ public sealed class ScheduleBookingViewModel : ViewModelBase
             }
 
             weekinterval = value;
-            OnPropertyChanged("Weekinterval");
+            OnPropertyChanged("WeekyRecurrence");
         }
     }
 
@@ -314,7 +313,7 @@ public sealed class ScheduleBookingViewModel : ViewModelBase
             }
 
             once = value;
-            OnPropertyChanged("Once");
+            OnPropertyChanged("OnceRecurrence");
         }
     }
 

@@ -64,6 +64,7 @@ public sealed class ScheduleViewModel : ClosableViewModel, IDataErrorInfo
 
         // setup first empty entry
         SetSelectedScheduleEvent(new ScheduleEventViewModel(ScheduleEvent.Create(), libRepo, settings));
+        _scheduleEvent.ParentSchedule = _schedule.Name;
         // The blank editor entry raises its own change event; without this subscription adding the
         // first event would never reach the list.
         _scheduleEvent.ScheduleEventCollectionChanged += new EventHandler<ScheduleEventChangedEventArgs>(ScheduleEvents_CollectionChanged);
@@ -181,6 +182,7 @@ public sealed class ScheduleViewModel : ClosableViewModel, IDataErrorInfo
 
             // Create a new item to be edited.
             SetSelectedScheduleEvent(new ScheduleEventViewModel(ScheduleEvent.Create(), _libRepository, _settings));
+            _scheduleEvent.ParentSchedule = _schedule.Name;
             // Each fresh editor entry needs its own subscription, because the handler is attached
             // per instance.
             _scheduleEvent.ScheduleEventCollectionChanged += new EventHandler<ScheduleEventChangedEventArgs>(ScheduleEvents_CollectionChanged);
@@ -204,6 +206,7 @@ public sealed class ScheduleViewModel : ClosableViewModel, IDataErrorInfo
         {
             // Create a new item to be edited.
             SetSelectedScheduleEvent(new ScheduleEventViewModel(ScheduleEvent.Create(), _libRepository, _settings));
+            _scheduleEvent.ParentSchedule = _schedule.Name;
             // Cancelling throws away the edited entry and starts a new blank one, which again
             // needs the handler attached.
             _scheduleEvent.ScheduleEventCollectionChanged += new EventHandler<ScheduleEventChangedEventArgs>(ScheduleEvents_CollectionChanged);
@@ -554,7 +557,7 @@ public sealed class ScheduleViewModel : ClosableViewModel, IDataErrorInfo
         List<ScheduleEventViewModel> scheduleEvents
             = (from evt in events
                orderby evt.AlarmTime
-               select new ScheduleEventViewModel(evt, null, _settings)).ToList<ScheduleEventViewModel>();
+               select new ScheduleEventViewModel(evt, _libRepository, _settings)).ToList<ScheduleEventViewModel>();
 
         // Listed entries raise Edit and Delete through the same handler as the editor entry.
         foreach (ScheduleEventViewModel scheduleEvent in scheduleEvents)

@@ -150,8 +150,8 @@ public static class UiHelpers
         // Only perform the remove operation if the itemToRemove is valid
         if (element != null)
         {
-            // Items indexes follow the source order only when no sort or filter view is applied;
-            // otherwise the wrong source entry is removed.
+            // Items indexes follow the source order only when no sort or filter view is applied, so
+            // a bound list is searched by its own index below.
             index = itemsControl.Items.IndexOf(element);
             if (index != -1)
             {
@@ -164,6 +164,7 @@ public static class UiHelpers
                 }
                 else if (itemsSouce is System.Collections.IList)
                 {
+                    index = ((System.Collections.IList) itemsSouce).IndexOf(element);
                     ((System.Collections.IList) itemsSouce).RemoveAt(index);
                 }
                 else

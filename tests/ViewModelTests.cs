@@ -48,13 +48,14 @@ public class ViewModelTests : TempFolder
     }
 
     [Fact]
-    public void ASongRowNotifiesItsSelection()
+    public void ASongRowNotifiesItsSelectionAndMissingState()
     {
         MusicItemViewModel row = new MusicItemViewModel(new Music { FilePath = "a.mp3" });
         List<string> changed = new List<string>();
         row.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
         row.IsSelected = true;
-        Assert.Equal(new[] { "IsSelected" }, changed);
+        row.Missing = true;
+        Assert.Equal(new[] { "IsSelected", "Missing" }, changed);
         Assert.Equal("a.mp3", row.FilePath);
         Assert.Equal(string.Empty, ((IDataErrorInfo)row)["Title"]);
     }
