@@ -18,12 +18,12 @@ namespace Expression.Blend.SampleData.LibraryData
         private Duration _Duration = new Duration();
         private bool _Missing;
 
-        public string GetArtist()
+        public string GetName()
         {
             return this._Name;
         }
 
-        public void SetArtist(string value)
+        public void SetName(string value)
         {
             if (this._Name != value)
             {

@@ -17,12 +17,12 @@ namespace Expression.Blend.SampleData.SampleScheduleData
         private string _RandomSummary = string.Empty;
         private EventSettings _Songs = new EventSettings();
 
-        public string GetHeadline()
+        public string GetEventName()
         {
             return this._EventName;
         }
 
-        public void SetHeadline(string value)
+        public void SetEventName(string value)
         {
             if (this._EventName != value)
             {
@@ -31,12 +31,12 @@ namespace Expression.Blend.SampleData.SampleScheduleData
             }
         }
 
-        public bool GetReminder()
+        public bool GetSunday()
         {
             return this._Sunday;
         }
 
-        public void SetReminder(bool value)
+        public void SetSunday(bool value)
         {
             if (this._Sunday != value)
             {
@@ -45,12 +45,12 @@ namespace Expression.Blend.SampleData.SampleScheduleData
             }
         }
 
-        public bool GetPinned()
+        public bool GetMonday()
         {
             return this._Monday;
         }
 
-        public void SetPinned(bool value)
+        public void SetMonday(bool value)
         {
             if (this._Monday != value)
             {
@@ -75,7 +75,7 @@ namespace Expression.Blend.SampleData.SampleScheduleData
             }
         }
 
-        public EventSettings GetRandomOptions()
+        public EventSettings GetSongs()
         {
             return this._Songs;
         }

@@ -42,7 +42,7 @@ namespace Expression.Blend.SampleData.SampleScheduleData
             }
         }
 
-        public EventCollection GetEventCollection()
+        public EventCollection GetSchedules()
         {
             return this._Schedules;
         }

@@ -13,12 +13,12 @@ namespace Expression.Blend.SampleData.SampleScheduleData
     {
         private string _Title = string.Empty;
 
-        public string GetName()
+        public string GetTitle()
         {
             return this._Title;
         }
 
-        public void SetName(string value)
+        public void SetTitle(string value)
         {
             if (this._Title != value)
             {
