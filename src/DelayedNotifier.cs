@@ -9,9 +9,9 @@ public sealed class DelayedNotifier
 {
     #region Fields
 
-    private CompletedHandler Snooze;
-    private DateTime _snoozeTime;
-    private Guid _snoozeIndex;
+    private CompletedHandler _completedHandlers;
+    private DateTime _deadline;
+    private Guid _token;
 
     #endregion // Fields
     #region Constructor
@@ -31,13 +31,13 @@ public sealed class DelayedNotifier
     [MethodImpl(MethodImplOptions.Synchronized)]
     public void AddCompletedHandler(CompletedHandler handler)
     {
-        Snooze += handler;
+        _completedHandlers += handler;
     }
 
     [MethodImpl(MethodImplOptions.Synchronized)]
     public void RemoveCompletedHandler(CompletedHandler handler)
     {
-        Snooze -= handler;
+        _completedHandlers -= handler;
     }
 
     public delegate void CompletedHandler(object sender, EventArgs e);
@@ -45,27 +45,27 @@ public sealed class DelayedNotifier
 
     #region Public Properties
     /// <summary>
-    /// Snooze time.
+    /// The time after which the handlers are raised.
     /// </summary>
     /// <returns></returns>
     public DateTime GetDeadline()
     {
-        return this._snoozeTime;
+        return this._deadline;
     }
 
     public void SetDeadline(DateTime value)
     {
-        _snoozeTime = value;
+        _deadline = value;
     }
 
     public Guid GetToken()
     {
-        return this._snoozeIndex;
+        return this._token;
     }
 
     public void SetToken(Guid value)
     {
-        _snoozeIndex = value;
+        _token = value;
     }
     #endregion
     #region Public Methods
@@ -86,7 +86,7 @@ public sealed class DelayedNotifier
         TimeSpan span = this.GetDeadline().Subtract(now);
 
         SignalTimer timer = new SignalTimer();
-        DelayCheck handler = new DelayCheck(timer.SnoozeStateHasChanged);
+        DelayCheck handler = new DelayCheck(timer.Wait);
         AsyncCallback callback = new AsyncCallback(TimeoutCompleted);
 
         // Call the timer asychronousely unless thread has completed.
@@ -101,9 +101,9 @@ public sealed class DelayedNotifier
         caller.EndInvoke(result);
 
         // Runs on the pool thread, so handlers that touch the UI must dispatch to it themselves.
-        CompletedHandler snooze = Snooze;
-        if (snooze != null)
-            snooze(this, new EventArgs());
+        CompletedHandler handlers = _completedHandlers;
+        if (handlers != null)
+            handlers(this, new EventArgs());
     }
     #endregion // Private Helpers
 

@@ -9,7 +9,7 @@ public sealed partial class MusicItemViewModel : ClosableViewModel, IDataErrorIn
     /// Edits go straight to the wrapped Music object, so there is no separate undo copy.
     /// </summary>
     private readonly Music _music;
-    private bool _isChecked;
+    private bool _isSelected;
     #endregion
 
     #region CTOR
@@ -146,17 +146,17 @@ public sealed partial class MusicItemViewModel : ClosableViewModel, IDataErrorIn
     {
         get
         {
-            return this._isChecked;
+            return this._isSelected;
         }
 
         set
         {
-            if (value == this._isChecked)
+            if (value == this._isSelected)
             {
                 return;
             }
 
-            this._isChecked = value;
+            this._isSelected = value;
             base.OnPropertyChanged("IsSelected");
         }
     }

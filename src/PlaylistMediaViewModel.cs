@@ -415,17 +415,17 @@ public sealed class PlaylistMediaViewModel : ClosableViewModel, IDataErrorInfo
 
 	public void DeselectAll()
 	{
-		foreach (var MediaItem in MediaItems)
+		foreach (var mediaItem in MediaItems)
 		{
-			MediaItem.IsSelected = false;
+			mediaItem.IsSelected = false;
 		}
 	}
 	
 	public void SelectAll()
 	{
-		foreach (var MediaItem in MediaItems)
+		foreach (var mediaItem in MediaItems)
 		{
-			MediaItem.IsSelected = true;
+			mediaItem.IsSelected = true;
 		}
 	}
 
@@ -572,7 +572,7 @@ public sealed class PlaylistMediaViewModel : ClosableViewModel, IDataErrorInfo
 	{
 		var musicPlayerView = new MusicPlayerView();
 		musicPlayerView.WindowStartupLocation = WindowStartupLocation.CenterScreen;
-		musicPlayerView.Closed += CloseWindowClosed;
+		musicPlayerView.Closed += MusicPlayerViewClosed;
 		
 		var player = new MusicPlayerViewModel(_settingsRepository);
 		player.MediaList = new List<MusicItemViewModel>();
@@ -581,7 +581,7 @@ public sealed class PlaylistMediaViewModel : ClosableViewModel, IDataErrorInfo
 		player.MediaList = MediaItems.Where(m => m.IsSelected && !m.Missing).ToList();
 		
 		// While this flag is set, IsBusy reports true and the player command stays disabled, so
-		// only one player opens from this list at a time. CloseWindowClosed resets it.
+		// only one player opens from this list at a time. MusicPlayerViewClosed resets it.
 		_isMusicPlayerOpen = true;
 		
 		musicPlayerView.DataContext = player;
@@ -633,7 +633,7 @@ public sealed class PlaylistMediaViewModel : ClosableViewModel, IDataErrorInfo
 		var dialog = new InputDialogViewModel();
 		dialog.Title = Strings.PlaylistName;
 		dialog.Message = Strings.EnterPlaylistName;
-		dialog.AddClosedHandler(DialogCloseWindowClosed);
+		dialog.AddClosedHandler(InputDialogClosed);
 
 		_inputDialogView.DataContext = dialog;
 		_inputDialogView.ShowDialog();
@@ -1392,10 +1392,10 @@ public sealed class PlaylistMediaViewModel : ClosableViewModel, IDataErrorInfo
 	/// </summary>
 	/// <param name="sender">The source of the event.</param>
 	/// <param name="e">The <see cref="System.EventArgs"/> instance containing the event data.</param>
-	private void DialogCloseWindowClosed(object sender, EventArgs e)
+	private void InputDialogClosed(object sender, EventArgs e)
 	{
 		var dialog = sender as InputDialogViewModel;
-		dialog.RemoveClosedHandler(DialogCloseWindowClosed);
+		dialog.RemoveClosedHandler(InputDialogClosed);
 
 		// The playlist is renamed only on confirmation. SetDisplayName ignores a name equal to the
 		// current one.
@@ -1410,11 +1410,11 @@ public sealed class PlaylistMediaViewModel : ClosableViewModel, IDataErrorInfo
 	}
 
 	/// <summary>
-	/// Handles the Closed event of the CloseWindow.
+	/// Handles the Closed event of the music player window.
 	/// </summary>
 	/// <param name="sender">The source of the event.</param>
 	/// <param name="e">The <see cref="System.Windows.EventArgs"/> instance containing the event data.</param>
-	private void CloseWindowClosed(object sender, EventArgs e)
+	private void MusicPlayerViewClosed(object sender, EventArgs e)
 	{
 		var window = sender as MusicPlayerView;
 		_isMusicPlayerOpen = false;
@@ -1423,7 +1423,7 @@ public sealed class PlaylistMediaViewModel : ClosableViewModel, IDataErrorInfo
 		DeselectAll();
 		// The handler is detached before Close so this view model is not kept alive by the closed
 		// window.
-		window.Closed -= CloseWindowClosed;
+		window.Closed -= MusicPlayerViewClosed;
 		window.Close();
 	}
 	

@@ -38,7 +38,7 @@ public sealed class RecurrenceFormViewModel : ValidatedDialogViewModel
         recurrenceInfo = recurrencePattern;
         // The booking editor is built before Range is defaulted, but it does not read Range, so
         // this order is harmless.
-        recuringAppEditor = new ScheduleBookingViewModel(recurrencePattern, scheduleRepository);
+        bookingEditor = new ScheduleBookingViewModel(recurrencePattern, scheduleRepository);
         // A RecurrenceRange is created and attached when missing, so the range editor always has a
         // non-null model.
         if (recurrenceInfo.Range == null)
@@ -59,7 +59,7 @@ public sealed class RecurrenceFormViewModel : ValidatedDialogViewModel
     // View models for the child controls
     private RecurrenceRangeViewModel rangeEditor;
 
-    private ScheduleBookingViewModel recuringAppEditor;
+    private ScheduleBookingViewModel bookingEditor;
 
     #endregion Fields
 
@@ -77,8 +77,8 @@ public sealed class RecurrenceFormViewModel : ValidatedDialogViewModel
             bool isPatternValid = IsPatternValid();
 
             if (
-                String.IsNullOrEmpty(recuringAppEditor.ScheduleName) ||
-                String.IsNullOrEmpty(recuringAppEditor.Name) ||
+                String.IsNullOrEmpty(bookingEditor.ScheduleName) ||
+                String.IsNullOrEmpty(bookingEditor.Name) ||
                 !isPatternValid)
             {
                 return false;
@@ -95,17 +95,17 @@ public sealed class RecurrenceFormViewModel : ValidatedDialogViewModel
     {
         get
         {
-            return recuringAppEditor;
+            return bookingEditor;
         }
 
         set
         {
-            if (recuringAppEditor == null)
+            if (bookingEditor == null)
             {
                 return;
             }
 
-            recuringAppEditor = value;
+            bookingEditor = value;
             OnPropertyChanged("RecurInfo");
         }
     }
@@ -142,14 +142,14 @@ public sealed class RecurrenceFormViewModel : ValidatedDialogViewModel
         // If neither pattern flag is set, the result stays false and the form cannot be confirmed.
         bool isValid = false;
 
-        if (recuringAppEditor.IsWeeklyPattern)
+        if (bookingEditor.IsWeeklyPattern)
         {
-            List<DayOfWeek> daysOfWeek = recuringAppEditor.WeekyRecurrence.GetDaysOfWeek();
+            List<DayOfWeek> daysOfWeek = bookingEditor.WeekyRecurrence.GetDaysOfWeek();
             isValid = daysOfWeek.Count > 0;
         }
 
         // A once pattern is valid whatever the weekday selection.
-        if (recuringAppEditor.IsOncePattern)
+        if (bookingEditor.IsOncePattern)
         {
             isValid = true;
         }

@@ -36,11 +36,11 @@ public sealed class ScheduleBookingViewModel : ViewModelBase
             throw new ArgumentNullException("scheduleRepository");
         }
 
-        recurrencePattern = recurrenceInfo;
+        this.recurrenceInfo = recurrenceInfo;
 
         scheduleResource = scheduleRepository;
 
-        weekinterval = new WeeklyRecurrenceViewModel(recurrenceInfo.WeeklyRecurrencePattern);
+        weeklyRecurrence = new WeeklyRecurrenceViewModel(recurrenceInfo.WeeklyRecurrencePattern);
 
         once = new OnceRecurrenceViewModel(recurrenceInfo.OnceRecurrencePattern);
     }
@@ -50,7 +50,7 @@ public sealed class ScheduleBookingViewModel : ViewModelBase
     #region Fields
 
     // This view's state
-    private RecurrenceInfo recurrencePattern;
+    private RecurrenceInfo recurrenceInfo;
 
     private IScheduleRepository scheduleResource;
 
@@ -114,16 +114,16 @@ public sealed class ScheduleBookingViewModel : ViewModelBase
     /// </summary>
     public string Name
     {
-        get { return recurrencePattern.Name; }
+        get { return recurrenceInfo.Name; }
 
         set
         {
-            if (value == recurrencePattern.Name)
+            if (value == recurrenceInfo.Name)
             {
                 return;
             }
 
-            recurrencePattern.Name = value;
+            recurrenceInfo.Name = value;
             OnPropertyChanged("Name");
         }
     }
@@ -133,16 +133,16 @@ public sealed class ScheduleBookingViewModel : ViewModelBase
     /// </summary>
     public string ScheduleName
     {
-        get { return recurrencePattern.ScheduleName; }
+        get { return recurrenceInfo.ScheduleName; }
 
         set
         {
-            if (value == recurrencePattern.ScheduleName)
+            if (value == recurrenceInfo.ScheduleName)
             {
                 return;
             }
 
-            recurrencePattern.ScheduleName = value;
+            recurrenceInfo.ScheduleName = value;
             OnPropertyChanged("ScheduleName");
         }
     }
@@ -158,26 +158,26 @@ public sealed class ScheduleBookingViewModel : ViewModelBase
             // schedule or the defaults.
             DateTime scheduleTime = OnceRecurrence.StartDate;
 
-            // Each read of this getter overwrites recurrencePattern.StartTime as a side effect.
+            // Each read of this getter overwrites recurrenceInfo.StartTime as a side effect.
             if (String.IsNullOrEmpty(ScheduleName))
             {
-                recurrencePattern.StartTime = defaultEndTime;
+                recurrenceInfo.StartTime = defaultEndTime;
             }
 
             // Any repository failure, including an unknown or empty schedule name, falls back to
             // 09:00.
             try
             {
-                recurrencePattern.StartTime = scheduleResource.GetScheduleTimeSpan(ScheduleName).StartTime;
+                recurrenceInfo.StartTime = scheduleResource.GetScheduleTimeSpan(ScheduleName).StartTime;
             }
             catch
             {
-                recurrencePattern.StartTime = defaultStartTime;
+                recurrenceInfo.StartTime = defaultStartTime;
             }
 
             // Seconds are dropped, e.g. a schedule start of 08:30:45 on a start date of 3 March
             // yields 3 March 08:30:00.
-            var startTime = new DateTime(scheduleTime.Year, scheduleTime.Month, scheduleTime.Day, recurrencePattern.StartTime.Hour,recurrencePattern.StartTime.Minute, 0);
+            var startTime = new DateTime(scheduleTime.Year, scheduleTime.Month, scheduleTime.Day, recurrenceInfo.StartTime.Hour,recurrenceInfo.StartTime.Minute, 0);
             return startTime;
         }
     }
@@ -193,20 +193,20 @@ public sealed class ScheduleBookingViewModel : ViewModelBase
 
             if (String.IsNullOrEmpty(ScheduleName))
             {
-                recurrencePattern.EndTime = defaultEndTime;
+                recurrenceInfo.EndTime = defaultEndTime;
             }
 
             try
             {
                 // Any repository failure falls back to 17:00.
-                recurrencePattern.EndTime = scheduleResource.GetScheduleTimeSpan(ScheduleName).EndTime;
+                recurrenceInfo.EndTime = scheduleResource.GetScheduleTimeSpan(ScheduleName).EndTime;
             }
             catch
             {
-                recurrencePattern.EndTime = defaultEndTime;
+                recurrenceInfo.EndTime = defaultEndTime;
             }
 
-            var endTime = new DateTime(scheduleTime.Year, scheduleTime.Month, scheduleTime.Day, recurrencePattern.EndTime.Hour, recurrencePattern.EndTime.Minute, 0);
+            var endTime = new DateTime(scheduleTime.Year, scheduleTime.Month, scheduleTime.Day, recurrenceInfo.EndTime.Hour, recurrenceInfo.EndTime.Minute, 0);
 
             // An end less than 15 minutes after the start is pushed one hour later, e.g. start
             // 09:00 with end 09:10 gives 10:10. This reads StartTime, which queries the repository
@@ -225,12 +225,12 @@ public sealed class ScheduleBookingViewModel : ViewModelBase
     /// </summary>
     public Boolean IsOncePattern
     {
-        get { return recurrencePattern.IsOncePattern; }
+        get { return recurrenceInfo.IsOncePattern; }
 
         // The select commands set one flag and clear the other, so only one pattern holds at a time.
         private set
         {
-            recurrencePattern.IsOncePattern = value;
+            recurrenceInfo.IsOncePattern = value;
             OnPropertyChanged("IsOncePattern");
         }
     }
@@ -240,11 +240,11 @@ public sealed class ScheduleBookingViewModel : ViewModelBase
     /// </summary>
     public bool IsWeeklyPattern
     {
-        get { return recurrencePattern.IsWeeklyPattern; }
+        get { return recurrenceInfo.IsWeeklyPattern; }
 
         private set
         {
-            recurrencePattern.IsWeeklyPattern = value;
+            recurrenceInfo.IsWeeklyPattern = value;
             OnPropertyChanged("IsWeeklyPattern");
         }
     }
@@ -268,7 +268,7 @@ public sealed class ScheduleBookingViewModel : ViewModelBase
     }
 
     // View models for each recurrence pattern's editor
-    private WeeklyRecurrenceViewModel weekinterval;
+    private WeeklyRecurrenceViewModel weeklyRecurrence;
 
     /// <summary>
     /// Gets the view model for the Weekly pattern
@@ -277,18 +277,18 @@ public sealed class ScheduleBookingViewModel : ViewModelBase
     {
         get
         {
-            return weekinterval;
+            return weeklyRecurrence;
         }
 
         // The assignment is skipped only when the current value is null.
         set
         {
-            if (weekinterval == null)
+            if (weeklyRecurrence == null)
             {
                 return;
             }
 
-            weekinterval = value;
+            weeklyRecurrence = value;
             OnPropertyChanged("WeekyRecurrence");
         }
     }

@@ -519,7 +519,7 @@ public sealed class ScheduleViewModel : ClosableViewModel, IDataErrorInfo
     /// <summary>
     /// Notify that the schedule is to be removed.
     /// </summary>
-    public void RequestClone()
+    public void RequestDelete()
     {
         if (ScheduleSelected != null)
             ScheduleSelected(this, new ScheduleSelectedEventArgs(this._schedule, ScheduleSelectedAction.Delete));
@@ -535,8 +535,8 @@ public sealed class ScheduleViewModel : ClosableViewModel, IDataErrorInfo
 
 
         InputDialogViewModel view = new InputDialogViewModel();
-        // The entered name is read when the dialog closes, in Schedule_OnEvent.
-        view.AddClosedHandler(new EventHandler(Schedule_OnEvent));
+        // The entered name is read when the dialog closes, in Clone_OnEvent.
+        view.AddClosedHandler(new EventHandler(Clone_OnEvent));
 
         view.Title = Strings.LocalizedText65();
         view.Message = Strings.LocalizedText64();
@@ -618,15 +618,15 @@ public sealed class ScheduleViewModel : ClosableViewModel, IDataErrorInfo
         view.RemoveClosedHandler(new EventHandler(Delete_OnEvent));
         // Deletion is requested only on confirmation; the dialog is closed in either case.
         if (view.GetIsConfirmed() == true)
-            RequestClone();
+            RequestDelete();
 
         _deleteConfirmationDialog.Close();
     }
 
-    private void Schedule_OnEvent(object sender, EventArgs e)
+    private void Clone_OnEvent(object sender, EventArgs e)
     {
         InputDialogViewModel view = sender as InputDialogViewModel;
-        view.RemoveClosedHandler(new EventHandler(Schedule_OnEvent));
+        view.RemoveClosedHandler(new EventHandler(Clone_OnEvent));
         if (view.GetIsConfirmed() == true)
         {
             // The clone gets the typed name and is passed on with the Add action; the source

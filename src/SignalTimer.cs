@@ -11,7 +11,7 @@ public sealed class SignalTimer {
     /// <summary>
     /// Blocks until the span has passed (at once for a negative span), then returns true.
     /// </summary>
-    public bool SnoozeStateHasChanged(TimeSpan span)
+    public bool Wait(TimeSpan span)
     {
         if (span < TimeSpan.Zero)
         {

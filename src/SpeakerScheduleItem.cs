@@ -4,7 +4,7 @@
 public sealed class SpeakerScheduleItem : Mindscape.WpfElements.ScheduleItem
 {
     private string _speaker;
-    private bool _live;
+    private bool _isFeatured;
 
     public string Speaker
     {
@@ -18,16 +18,13 @@ public sealed class SpeakerScheduleItem : Mindscape.WpfElements.ScheduleItem
         }
     }
 
-    /// <summary>
-    /// Reads the _live field; the accessor name and field name differ.
-    /// </summary>
     public bool GetIsFeatured()
     {
-        return this._live;
+        return this._isFeatured;
     }
 
     public void SetIsFeatured(bool value)
     {
-        this._live = value;
+        this._isFeatured = value;
     }
 }

@@ -384,12 +384,12 @@ namespace GalteNix.Client
         /// This overload fills in the install key taken from the online dialog. The other overload
         /// starts with the key empty.
         /// </summary>
-        private void ShowOfflineRegistrationWindow(string message)
+        private void ShowOfflineRegistrationWindow(string installKey)
         {
             this._offlineRegistrationWindow = new OfflineRegistrationDialog();
             this._offlineRegistrationWindow.WindowStartupLocation = WindowStartupLocation.CenterScreen;
             LicenseViewModel model = new LicenseViewModel(this._registration);
-            model.InstallKey = message;
+            model.InstallKey = installKey;
             model.AddClosedHandler(new EventHandler(this.OnOfflineWindowClosed));
             this._offlineRegistrationWindow.DataContext = model;
             this._offlineRegistrationWindow.Show();
