@@ -678,7 +678,7 @@ public sealed class PlaylistMediaViewModel : ClosableViewModel, IDataErrorInfo
 		_notificationDialog.Title = Strings.LocalizedText23();
 		_notificationDialog.WindowStartupLocation = WindowStartupLocation.CenterScreen;
 		_notificationDialog.Message.Text = Strings.LocalizedText22();
-		var dialog = new NotificationViewModel2();
+		var dialog = new NotificationDialogViewModel();
 		dialog.AddClosedHandler(DeleteAllClose);
 		_notificationDialog.DataContext = dialog;
 		_notificationDialog.ShowDialog();
@@ -690,7 +690,7 @@ public sealed class PlaylistMediaViewModel : ClosableViewModel, IDataErrorInfo
 		_notificationDialog.Title = Strings.LocalizedText25();
 		_notificationDialog.WindowStartupLocation = WindowStartupLocation.CenterScreen;
 		_notificationDialog.Message.Text = Strings.LocalizedText24();
-		var dialog = new NotificationViewModel2();
+		var dialog = new NotificationDialogViewModel();
 		dialog.AddClosedHandler(DeleteMissingClose);
 		_notificationDialog.DataContext = dialog;
 		_notificationDialog.ShowDialog();
@@ -702,7 +702,7 @@ public sealed class PlaylistMediaViewModel : ClosableViewModel, IDataErrorInfo
 		_notificationDialog.Title = Strings.LocalizedText27();
 		_notificationDialog.WindowStartupLocation = WindowStartupLocation.CenterScreen;
 		_notificationDialog.Message.Text = Strings.LocalizedText26();
-		var dialog = new NotificationViewModel2();
+		var dialog = new NotificationDialogViewModel();
 		dialog.AddClosedHandler(DeleteSelectedClose);
 		_notificationDialog.DataContext = dialog;
 		_notificationDialog.ShowDialog();
@@ -714,7 +714,7 @@ public sealed class PlaylistMediaViewModel : ClosableViewModel, IDataErrorInfo
 		_notificationDialog.Title = Strings.LocalizedText27();
 		_notificationDialog.WindowStartupLocation = WindowStartupLocation.CenterScreen;
 		_notificationDialog.Message.Text = Strings.LocalizedText26();
-		var dialog = new NotificationViewModel2();
+		var dialog = new NotificationDialogViewModel();
 		dialog.AddClosedHandler(RemoveSelectedClose);
 		_notificationDialog.DataContext = dialog;
 		_notificationDialog.ShowDialog();

@@ -507,7 +507,7 @@ public sealed class ScheduleViewModel : ClosableViewModel, IDataErrorInfo
         _deleteConfirmationDialog.Title = Strings.LocalizedText67();
         _deleteConfirmationDialog.Message.Text = string.Format(Strings.LocalizedText66(), _schedule.Name);
 
-        NotificationViewModel2 view = new NotificationViewModel2();
+        NotificationDialogViewModel view = new NotificationDialogViewModel();
         // The dialog reports its result through this close handler, and the handler removes itself
         // when it runs.
         view.AddClosedHandler(new EventHandler(Delete_OnEvent));
@@ -614,7 +614,7 @@ public sealed class ScheduleViewModel : ClosableViewModel, IDataErrorInfo
     #region Event Handling
     private void Delete_OnEvent(object sender, EventArgs e)
     {
-        NotificationViewModel2 view = sender as NotificationViewModel2;
+        NotificationDialogViewModel view = sender as NotificationDialogViewModel;
         view.RemoveClosedHandler(new EventHandler(Delete_OnEvent));
         // Deletion is requested only on confirmation; the dialog is closed in either case.
         if (view.GetIsConfirmed() == true)

@@ -76,7 +76,7 @@ public class ViewModelTests : TempFolder
         dialog.CancelCommand.Execute(null);
         Assert.False(dialog.GetIsConfirmed());
         Assert.Equal(2, closed);
-        Assert.True(new NotificationViewModel2().IsValid);
+        Assert.True(new NotificationDialogViewModel().IsValid);
     }
 
     [Fact]

@@ -17,7 +17,7 @@ namespace GalteNix.Client
             this.RecurrenceOptions.Visibility = Visibility.Hidden;
         }
 
-        private void btnOnPart_Checked(object sender, RoutedEventArgs e)
+        private void btnDaily_Checked(object sender, RoutedEventArgs e)
         {
             // DailyTab sits inside RecurringTab; selecting it does not select the outer tab.
             this.DailyTab.IsSelected = true;
@@ -30,10 +30,8 @@ namespace GalteNix.Client
             this.RecurrenceOptions.Visibility = Visibility.Visible;
         }
 
-        private void btnAnnually_Checked(object sender, RoutedEventArgs e)
+        private void btnMonthly_Checked(object sender, RoutedEventArgs e)
         {
-            // The Monthly radio is wired here, so this selects MonthlyTab despite the handler
-            // name.
             this.MonthlyTab.IsSelected = true;
             this.RecurrenceOptions.Visibility = Visibility.Visible;
         }

@@ -1,6 +1,6 @@
-public sealed class NotificationViewModel2 : ValidatedDialogViewModel
+public sealed class NotificationDialogViewModel : ValidatedDialogViewModel
 {
-    public NotificationViewModel2()
+    public NotificationDialogViewModel()
     {
     }
 
