@@ -575,7 +575,6 @@ public sealed class PlaylistMediaViewModel : ClosableViewModel, IDataErrorInfo
 		musicPlayerView.Closed += MusicPlayerViewClosed;
 		
 		var player = new MusicPlayerViewModel(_settingsRepository);
-		player.MediaList = new List<MusicItemViewModel>();
 		// The player gets a separate list of the selected rows that exist on disk; later changes
 		// to MediaItems do not reach it.
 		player.MediaList = MediaItems.Where(m => m.IsSelected && !m.Missing).ToList();

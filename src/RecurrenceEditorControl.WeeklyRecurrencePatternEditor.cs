@@ -138,14 +138,11 @@ public sealed class WeeklyRecurrenceViewModel : ViewModelBase
         }
     }
 
-    /// <summary>
-    /// The cast selects the base class SkipDates member, which is what the constructor initialised.
-    /// </summary>
     public IList<DateTime> GetSkipDates()
-    { return ((RecurrencePattern)WeeklyRecurrencePattern).SkipDates; }
+    { return WeeklyRecurrencePattern.SkipDates; }
     
     public void SetSkipDates(IList<DateTime> value)
-    { ((RecurrencePattern)WeeklyRecurrencePattern).SkipDates = value; }
+    { WeeklyRecurrencePattern.SkipDates = value; }
 
     #endregion
 }

@@ -177,8 +177,7 @@ public sealed class ScheduleBookingViewModel : ViewModelBase
 
             // Seconds are dropped, e.g. a schedule start of 08:30:45 on a start date of 3 March
             // yields 3 March 08:30:00.
-            var startTime = new DateTime(scheduleTime.Year, scheduleTime.Month, scheduleTime.Day, recurrenceInfo.StartTime.Hour,recurrenceInfo.StartTime.Minute, 0);
-            return startTime;
+            return new DateTime(scheduleTime.Year, scheduleTime.Month, scheduleTime.Day, recurrenceInfo.StartTime.Hour,recurrenceInfo.StartTime.Minute, 0);
         }
     }
 

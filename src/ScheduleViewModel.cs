@@ -330,7 +330,7 @@ public sealed class ScheduleViewModel : ClosableViewModel, IDataErrorInfo
         _playlistName = name;
         // Needs _libRepository; with no repository this call fails, and the constructor only calls
         // here when one is given.
-        GalteNix.Core.Domain.Library.Playlist playlist = _libRepository.GetPlaylistByName(name);
+        Playlist playlist = _libRepository.GetPlaylistByName(name);
         SetPlaylistViewModel(new PlaylistMediaViewModel(playlist, null, _libRepository, _settings));
 
         OnPropertyChanged("CurrentPlaylist");
@@ -595,8 +595,7 @@ public sealed class ScheduleViewModel : ClosableViewModel, IDataErrorInfo
     {
         get
         {
-            string error = null;
-            error = (_schedule as IDataErrorInfo)[propertyName];
+            string error = (_schedule as IDataErrorInfo)[propertyName];
 
             // Ask the command manager to reevaluate the can-execute status.
             // This causes WPF to disable or enable the commands that are

@@ -13,7 +13,7 @@ namespace CustomScheduleItem
 
         public override Style SelectStyle(object item, DependencyObject container)
         {
-            var style = (Style)null;
+            Style style = null;
             // Only task items get a custom style. Any other item returns null, so WPF falls back
             // to its default style.
             if (item is TaskItem)

@@ -231,7 +231,7 @@ namespace GalteNix.Client.ViewModel.Scheduling
         {
             // GetSchedules is read once at construction; later additions and changes arrive only
             // through the repository events.
-            List<ScheduleViewModel> proxies = ((IEnumerable<Schedule>)m_schedules.GetSchedules()).Select(CreateScheduleProxy).ToList();
+            List<ScheduleViewModel> proxies = m_schedules.GetSchedules().Select(CreateScheduleProxy).ToList();
             foreach (ScheduleViewModel proxy in proxies)
             {
                 proxy.PropertyChanged += ScheduleProxy_PropertyChanged;
