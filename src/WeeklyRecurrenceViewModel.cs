@@ -22,11 +22,11 @@ public sealed class WeeklyRecurrenceViewModel : ViewModelBase
 
         // The cast is unchecked by type test, so a pattern that is not a WeeklyRecurrencePattern
         // throws InvalidCastException here rather than an ArgumentException.
-        this.WeeklyRecurrencePattern = (WeeklyRecurrencePattern) weeklyRecurrencePattern;
+        this.weeklyRecurrencePattern = (WeeklyRecurrencePattern) weeklyRecurrencePattern;
 
         // Guarantees SkipDates is non-null after construction, so GetSkipDates callers can add to
         // it without a null check.
-        if (this.WeeklyRecurrencePattern.SkipDates == null)
+        if (this.weeklyRecurrencePattern.SkipDates == null)
         {
             this.SetSkipDates(new List<DateTime>());
         }
@@ -37,7 +37,7 @@ public sealed class WeeklyRecurrenceViewModel : ViewModelBase
     #region Fields
 
     // This recurrence pattern state
-    private WeeklyRecurrencePattern WeeklyRecurrencePattern;
+    private WeeklyRecurrencePattern weeklyRecurrencePattern;
 
     #endregion Fields
         
@@ -49,11 +49,11 @@ public sealed class WeeklyRecurrenceViewModel : ViewModelBase
     /// </summary>
     public int Weekinterval
     {
-        get { return WeeklyRecurrencePattern.WeekInterval; }
+        get { return weeklyRecurrencePattern.WeekInterval; }
 
         set
         {
-            WeeklyRecurrencePattern.WeekInterval = value;
+            weeklyRecurrencePattern.WeekInterval = value;
             OnPropertyChanged("Weekinterval");
         }
     }
@@ -63,86 +63,86 @@ public sealed class WeeklyRecurrenceViewModel : ViewModelBase
     /// weekly booking.
     /// </summary>
     public List<DayOfWeek> GetDaysOfWeek()
-    { return WeeklyRecurrencePattern.DaysOfWeek; }
+    { return weeklyRecurrencePattern.DaysOfWeek; }
 
     /// <summary>
     /// Raises PropertyChanged even when the value is unchanged, unlike the range editor's setters.
     /// </summary>
     public Boolean Sunday
     {
-        get { return WeeklyRecurrencePattern.Sunday; }
+        get { return weeklyRecurrencePattern.Sunday; }
         set
         {
-            WeeklyRecurrencePattern.Sunday = value;
+            weeklyRecurrencePattern.Sunday = value;
             OnPropertyChanged("Sunday");
         }
     }
 
     public Boolean Monday
     {
-        get { return WeeklyRecurrencePattern.Monday; }
+        get { return weeklyRecurrencePattern.Monday; }
         set
         {
-            WeeklyRecurrencePattern.Monday = value;
+            weeklyRecurrencePattern.Monday = value;
             OnPropertyChanged("Monday");
         }
     }
 
     public Boolean Tuesday
     {
-        get { return WeeklyRecurrencePattern.Tuesday; }
+        get { return weeklyRecurrencePattern.Tuesday; }
         set
         {
-            WeeklyRecurrencePattern.Tuesday = value;
+            weeklyRecurrencePattern.Tuesday = value;
             OnPropertyChanged("Tuesday");
         }
     }
 
     public Boolean Wednesday
     {
-        get { return WeeklyRecurrencePattern.Wednesday; }
+        get { return weeklyRecurrencePattern.Wednesday; }
         set
         {
-            WeeklyRecurrencePattern.Wednesday = value;
+            weeklyRecurrencePattern.Wednesday = value;
             OnPropertyChanged("Wednesday");
         }
     }
 
     public Boolean Thursday
     {
-        get { return WeeklyRecurrencePattern.Thursday; }
+        get { return weeklyRecurrencePattern.Thursday; }
         set
         {
-            WeeklyRecurrencePattern.Thursday = value;
+            weeklyRecurrencePattern.Thursday = value;
             OnPropertyChanged("Thursday");
         }
     }
 
     public Boolean Friday
     {
-        get { return WeeklyRecurrencePattern.Friday; }
+        get { return weeklyRecurrencePattern.Friday; }
         set
         {
-            WeeklyRecurrencePattern.Friday = value;
+            weeklyRecurrencePattern.Friday = value;
             OnPropertyChanged("Friday");
         }
     }
 
     public Boolean Saturday
     {
-        get { return WeeklyRecurrencePattern.Saturday; }
+        get { return weeklyRecurrencePattern.Saturday; }
         set
         {
-            WeeklyRecurrencePattern.Saturday = value;
+            weeklyRecurrencePattern.Saturday = value;
             OnPropertyChanged("Saturday");
         }
     }
 
     public IList<DateTime> GetSkipDates()
-    { return WeeklyRecurrencePattern.SkipDates; }
+    { return weeklyRecurrencePattern.SkipDates; }
     
     public void SetSkipDates(IList<DateTime> value)
-    { WeeklyRecurrencePattern.SkipDates = value; }
+    { weeklyRecurrencePattern.SkipDates = value; }
 
     #endregion
 }

@@ -15,7 +15,7 @@ namespace GalteNix.Client
         /// Cached from DataContext on each change; null when the context is not a
         /// RecurrenceFormViewModel.
         /// </summary>
-        RecurrenceFormViewModel mod;
+        RecurrenceFormViewModel form;
 
         private void btnOnce_Checked(object sender, RoutedEventArgs e)
         {
@@ -30,15 +30,15 @@ namespace GalteNix.Client
             this.RecurrenceOptions.Visibility = Visibility.Visible;
         }
 
-        private void FMOnRecurDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)
+        private void OnFormChanged(object sender, DependencyPropertyChangedEventArgs e)
         {
             // Handler is attached to ContentGrid, which inherits the window's DataContext, so
             // setting it on the window reaches here.
-            this.mod = this.DataContext as RecurrenceFormViewModel;
+            this.form = this.DataContext as RecurrenceFormViewModel;
             // A missing model or RecurInfo leaves the radios and options panel as they were.
-            if (this.mod != null && this.mod.RecurInfo != null)
+            if (this.form != null && this.form.RecurInfo != null)
             {
-                if (this.mod.RecurInfo.IsOncePattern)
+                if (this.form.RecurInfo.IsOncePattern)
                 {
                     // Checking the radio also raises btnOnce_Checked; the lines after repeat its
                     // effect so state is set even if the radio was already checked.
